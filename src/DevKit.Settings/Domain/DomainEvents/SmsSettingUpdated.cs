@@ -1,0 +1,5 @@
+using SeldeLia.DevKit.Domain.Events;
+
+namespace SeldeLia.DevKit.Settings.Domain;
+
+public record SmsSettingUpdated : IDomainEvent;
