@@ -46,7 +46,7 @@ internal class SettingAccessorService : ISettingAccessorService, INotificationHa
         var dto = _mapper.Map<GetSettingDto>(result);
         // Cache
         var model = SettingsModel.Create(_culture.GetCurrentCultureName(), dto);
-        _ = _cachingProvider.Set(CACHE_KEY, model, _cacheDuration);
+        _cachingProvider.Set(CACHE_KEY, model, _cacheDuration);
         return dto;
     }
     

@@ -14,6 +14,7 @@ internal static class SettingsDbMigrator {
         var dbMigrationRunner = scope.ServiceProvider.GetService<IDbMigrationRunner>();
         var migrations = new List<IDbMigration>();
         // Migrations
+        migrations.Add(new RenameAuthorizationToIdentity(dbContext));
         migrations.Add(new RemoveGatewayFromPayment(dbContext));
 
         foreach (var migration in migrations) {

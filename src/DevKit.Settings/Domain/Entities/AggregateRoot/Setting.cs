@@ -29,7 +29,7 @@ public sealed class Setting : AggregateRoot
     public static Setting CreateDefault(ICulture culture)
     {
         var setting = new Setting();
-        var localizedSetting = LocalizedSetting.Create(identity: IdentitySetting.CreateDefault(), email: EmailSetting.CreateDefault(), sms: SmsSetting.CreateDefault(), payment: PaymentSetting.CreateDefault(), AIChatBot: AIChatBotSetting.CreateDefault(), culture: culture.GetCurrentCultureName());
+        var localizedSetting = LocalizedSetting.Create(identity: IdentitySetting.CreateDefault(), email: EmailSetting.CreateDefault(), sms: SmsSetting.CreateDefault(), payment: PaymentSetting.CreateDefault(), aiChatBot: AIChatBotSetting.CreateDefault(), culture: culture.GetCurrentCultureName());
 
         setting.Localizations.Add(localizedSetting);
         return setting;
