@@ -34,7 +34,7 @@ public record TrackingSetting : BaseValueObject
     {
         if (MaxRecordsPerEntity > MAX_RECORDS_LIMIT)
         {
-            throw SettingExceptions.MaxRecordsPerEntityMaxRangeIsInvalid(MaxRecordsPerEntity);
+            throw SettingExceptions.MaxRecordsPerEntityMaxRangeIsInvalid(MAX_RECORDS_LIMIT);
         }
 
         if (MaxRecordsPerEntity < 1)
