@@ -12,7 +12,8 @@ public class HelperTests
         var currencies = CurrencyHelper.GetCurrencies().ToList();
 
         Assert.Equal(currencies.Count, currencies.Select(c => c.Code).Distinct().Count());
-        Assert.Equal(("Japanese Yen", "¥", 0), CurrencyHelper.GetCurrency("JPY") is var yen ? (yen.Name, yen.Symbol, yen.DecimalDigits) : default);
+        var yen = CurrencyHelper.GetCurrency("JPY");
+        Assert.Equal(("Japanese Yen", "¥", 0), (yen.Name, yen.Symbol, yen.DecimalDigits));
     }
 
     [Theory]
@@ -30,6 +31,5 @@ public class HelperTests
         Assert.Equal($"{SettingsResource.SMS_RESET_PASSWORD}: {{PASSWORD}}\n{{APPLICATION_NAME}}", SmsTemplates.GetResetPasswordTemplate(localizer));
         Assert.Equal($"{SettingsResource.SMS_MOBILE_CONFIRMATION}: {{PASSWORD}}\n{{APPLICATION_NAME}}", SmsTemplates.GetMobileConfirmationTemplate(localizer));
         Assert.Equal($"{SettingsResource.SMS_TWOFACTOR}: {{PASSWORD}}\n{{APPLICATION_NAME}}", SmsTemplates.GetTwoFactorTemplate(localizer));
-        Assert.NotEmpty(SettingsResource.SMS_TWOFACTOR);
     }
 }

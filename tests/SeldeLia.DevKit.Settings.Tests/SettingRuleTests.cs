@@ -124,19 +124,24 @@ public class SettingRuleTests
     [Fact]
     public async Task A_read_under_a_culture_without_localization_falls_back_to_the_default_then_the_first()
     {
-        using var module = SettingsModule.Started("en-US");
+        using var module = SettingsModule.Started("fr-FR");
         var service = module.Get<ISettingService>();
-        CultureInfo.CurrentUICulture = new CultureInfo("fr-FR");
-        await service.UpdateIdentitySetting(new UpdateIdentitySettingDto { EnableTwoFactor = true });
-        CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
-        Assert.False((await service.GetSetting()).Value.Identity.EnableTwoFactor);
+        async Task<bool> TwoFactorUnder(string culture, bool? update = null)
+        {
+            CultureInfo.CurrentUICulture = new CultureInfo(culture);
+            if (update is bool enableTwoFactor)
+            {
+                await service.UpdateIdentitySetting(new UpdateIdentitySettingDto { EnableTwoFactor = enableTwoFactor });
+            }
 
-        using var withoutDefault = SettingsModule.Started("fr-FR");
-        service = withoutDefault.Get<ISettingService>();
-        CultureInfo.CurrentUICulture = new CultureInfo("it-IT");
-        await service.UpdateIdentitySetting(new UpdateIdentitySettingDto { EnableTwoFactor = true });
-        CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
-        Assert.False((await service.GetSetting()).Value.Identity.EnableTwoFactor);
+            return (await service.GetSetting()).Value.Identity.EnableTwoFactor;
+        }
+
+        await TwoFactorUnder("it-IT", update: true);
+        Assert.False(await TwoFactorUnder("de-DE"));
+
+        await TwoFactorUnder("en-US", update: true);
+        Assert.True(await TwoFactorUnder("de-DE"));
     }
 
     [Fact]

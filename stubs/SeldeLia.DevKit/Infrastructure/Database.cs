@@ -3,7 +3,6 @@ using System.Data;
 using System.Reflection;
 using MongoDB.Bson;
 using MongoDB.Bson.Serialization;
-using MongoDB.Bson.Serialization.Conventions;
 using MongoDB.Bson.Serialization.Serializers;
 using MongoDB.Driver;
 using SeldeLia.DevKit.Domain.Entities;
@@ -24,8 +23,6 @@ public abstract class MongoDbContext
     static MongoDbContext()
     {
         BsonSerializer.TryRegisterSerializer(new GuidSerializer(GuidRepresentation.Standard));
-        // Elements that older versions left behind, such as Identity at the top after a migration, are not read back.
-        ConventionRegistry.Register("DevKit", new ConventionPack { new IgnoreExtraElementsConvention(true) }, _ => true);
     }
 
     protected MongoDbContext(MongoDbSettings settings, string prefix)
