@@ -6,7 +6,7 @@ using MongoDB.Bson.Serialization;
 
 namespace MongoDb.StandIn;
 
-public sealed class MongoStandInServer : IDisposable
+public sealed class MongoStandInServer
 {
     private const int OpReply = 1;
     private const int OpQuery = 2004;
@@ -28,22 +28,11 @@ public sealed class MongoStandInServer : IDisposable
 
     public static MongoStandInServer Start(int port) => new(port);
 
-    public void Dispose() => _listener.Stop();
-
     private async Task AcceptAsync()
     {
         while (true)
         {
-            TcpClient client;
-            try
-            {
-                client = await _listener.AcceptTcpClientAsync();
-            }
-            catch (Exception exception) when (exception is SocketException or ObjectDisposedException)
-            {
-                return;
-            }
-
+            var client = await _listener.AcceptTcpClientAsync();
             _ = ServeAsync(client, Interlocked.Increment(ref _lastConnectionId));
         }
     }

@@ -53,11 +53,11 @@ public class InMemoryCachingProvider : IEasyCachingProvider
 
     public void Remove(string cacheKey) => _entries.TryRemove(cacheKey, out _);
 
-    public string Name => nameof(InMemoryCachingProvider);
-    public bool IsDistributedCache => false;
-    public bool UseLock => false;
-    public int MaxRdSecond => 0;
-    public CachingProviderType CachingProviderType => CachingProviderType.InMemory;
+    public string Name => throw new NotSupportedException();
+    public bool IsDistributedCache => throw new NotSupportedException();
+    public bool UseLock => throw new NotSupportedException();
+    public int MaxRdSecond => throw new NotSupportedException();
+    public CachingProviderType CachingProviderType => throw new NotSupportedException();
     public CacheStats CacheStats => throw new NotSupportedException();
     public object Database => throw new NotSupportedException();
     public Task SetAsync<T>(string cacheKey, T cacheValue, TimeSpan expiration, CancellationToken cancellationToken = default) => throw new NotSupportedException();
