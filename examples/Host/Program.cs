@@ -16,7 +16,8 @@ var services = new ServiceCollection();
 services.AddLogging();
 services.AddLocalization();
 services.AddSingleton<ICulture>(new CultureService());
-services.AddSingleton<IEncryptionService>(new AesEncryptionService(Setting("SETTINGS_ENCRYPTION_KEY", "localhost")));
+services.AddSingleton<IEncryptionService>(_ => new AesEncryptionService(Environment.GetEnvironmentVariable("SETTINGS_ENCRYPTION_KEY")
+    ?? throw new InvalidOperationException("Set SETTINGS_ENCRYPTION_KEY: the settings' secrets are encrypted with it.")));
 services.AddSingleton<IEasyCachingProvider, InMemoryCachingProvider>();
 services.AddSingleton(new MongoDbSettings
 {

@@ -100,6 +100,10 @@ public class SettingRuleTests
         string[] second = [.. first.Select(secret => secret + "-2")];
         await Update(second);
         Assert.Equal(second, (await StoredSecrets()).Select(encryption.DecryptText));
+
+        CultureInfo.CurrentUICulture = new CultureInfo("fr-FR");
+        await Update(await StoredSecrets());
+        Assert.Equal(second, (await StoredSecrets()).Select(encryption.DecryptText));
     }
 
     [Fact]

@@ -97,7 +97,7 @@ internal static class SettingExceptions
     {
         return new(nameof(CoreResource.Required), typeof(CoreResource),
         [
-            MessagePlaceholder.CreateResource(SettingsResource.FromEmail,typeof(SettingsResource)),
+            MessagePlaceholder.CreateResource(SettingsResource.FromName,typeof(SettingsResource)),
         ]);
     }
 

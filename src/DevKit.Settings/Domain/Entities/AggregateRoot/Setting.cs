@@ -108,22 +108,23 @@ public sealed class Setting : AggregateRoot
     {
         var currentCultureName = culture.GetCurrentCultureName();
         var localization = Localizations.FirstOrDefault(l => l.Culture == currentCultureName);
+        var stored = localization ?? GetLocalizedSetting(culture);
 
-        if (localization != null)
+        if (stored != null)
         {
-            if (!selfHostedSmtpPassword.IsNullOrEmptyOrWhiteSpace() && selfHostedSmtpPassword == localization.Email.SelfHosted.SmtpPassword)
+            if (!selfHostedSmtpPassword.IsNullOrEmptyOrWhiteSpace() && selfHostedSmtpPassword == stored.Email.SelfHosted.SmtpPassword)
             {
-                selfHostedSmtpPassword = encryptionService.DecryptText(localization.Email.SelfHosted.SmtpPassword);
+                selfHostedSmtpPassword = encryptionService.DecryptText(stored.Email.SelfHosted.SmtpPassword);
             }
 
-            if (!sendGridApiKey.IsNullOrEmptyOrWhiteSpace() && sendGridApiKey == localization.Email.SendGrid.ApiKey)
+            if (!sendGridApiKey.IsNullOrEmptyOrWhiteSpace() && sendGridApiKey == stored.Email.SendGrid.ApiKey)
             {
-                sendGridApiKey = encryptionService.DecryptText(localization.Email.SendGrid.ApiKey);
+                sendGridApiKey = encryptionService.DecryptText(stored.Email.SendGrid.ApiKey);
             }
 
-            if (!mailgunApiKey.IsNullOrEmptyOrWhiteSpace() && mailgunApiKey == localization.Email.Mailgun.ApiKey)
+            if (!mailgunApiKey.IsNullOrEmptyOrWhiteSpace() && mailgunApiKey == stored.Email.Mailgun.ApiKey)
             {
-                mailgunApiKey = encryptionService.DecryptText(localization.Email.Mailgun.ApiKey);
+                mailgunApiKey = encryptionService.DecryptText(stored.Email.Mailgun.ApiKey);
             }
         }
 
@@ -160,12 +161,13 @@ public sealed class Setting : AggregateRoot
     {
         var currentCultureName = culture.GetCurrentCultureName();
         var localization = Localizations.FirstOrDefault(l => l.Culture == currentCultureName);
+        var stored = localization ?? GetLocalizedSetting(culture);
 
-        if (localization != null)
+        if (stored != null)
         {
-            if (!twilioAuthToken.IsNullOrEmptyOrWhiteSpace() && twilioAuthToken == localization.Sms.Twilio.AuthToken)
+            if (!twilioAuthToken.IsNullOrEmptyOrWhiteSpace() && twilioAuthToken == stored.Sms.Twilio.AuthToken)
             {
-                twilioAuthToken = encryptionService.DecryptText(localization.Sms.Twilio.AuthToken);
+                twilioAuthToken = encryptionService.DecryptText(stored.Sms.Twilio.AuthToken);
             }
 
         }
@@ -205,22 +207,23 @@ public sealed class Setting : AggregateRoot
     {
         var currentCultureName = culture.GetCurrentCultureName();
         var localization = Localizations.FirstOrDefault(l => l.Culture == currentCultureName);
+        var stored = localization ?? GetLocalizedSetting(culture);
 
-        if (localization != null)
+        if (stored != null)
         {
-            if (!stripeSecretKey.IsNullOrEmptyOrWhiteSpace() && stripeSecretKey == localization.Payment.Stripe.SecretKey)
+            if (!stripeSecretKey.IsNullOrEmptyOrWhiteSpace() && stripeSecretKey == stored.Payment.Stripe.SecretKey)
             {
-                stripeSecretKey = encryptionService.DecryptText(localization.Payment.Stripe.SecretKey);
+                stripeSecretKey = encryptionService.DecryptText(stored.Payment.Stripe.SecretKey);
             }
 
-            if (!stripePublishableKey.IsNullOrEmptyOrWhiteSpace() && stripePublishableKey == localization.Payment.Stripe.PublishableKey)
+            if (!stripePublishableKey.IsNullOrEmptyOrWhiteSpace() && stripePublishableKey == stored.Payment.Stripe.PublishableKey)
             {
-                stripePublishableKey = encryptionService.DecryptText(localization.Payment.Stripe.PublishableKey);
+                stripePublishableKey = encryptionService.DecryptText(stored.Payment.Stripe.PublishableKey);
             }
 
-            if (!zarinpalMerchantId.IsNullOrEmptyOrWhiteSpace() && zarinpalMerchantId == localization.Payment.Zarinpal.MerchantId)
+            if (!zarinpalMerchantId.IsNullOrEmptyOrWhiteSpace() && zarinpalMerchantId == stored.Payment.Zarinpal.MerchantId)
             {
-                zarinpalMerchantId = encryptionService.DecryptText(localization.Payment.Zarinpal.MerchantId);
+                zarinpalMerchantId = encryptionService.DecryptText(stored.Payment.Zarinpal.MerchantId);
             }
         }
 

@@ -75,7 +75,7 @@ public record SelfHostedEmailSetting : BaseValueObject
     protected override void CheckPolicies()
     {
         // SmtpUser policies
-        if (!InputValidator.IsValidEmail(SmtpUser))
+        if (!SmtpUser.IsNullOrEmptyOrWhiteSpace() && !InputValidator.IsValidEmail(SmtpUser))
             throw SettingExceptions.SmtpUserIsInvalid();
 
         // FromName policies
