@@ -7,7 +7,7 @@ using Microsoft.Extensions.DependencyInjection;
 namespace SeldeLia.DevKit.Settings.Infrastructure;
 
 internal static class SettingsDbMigrator {
-    public static void MigrateDatabes(this IServiceProvider serviceProvider) {
+    public static void MigrateDatabase(this IServiceProvider serviceProvider) {
         using var scope = serviceProvider.CreateScope();
         var dbContext = scope.ServiceProvider.GetService<SettingsDbContext>();
 

@@ -30,7 +30,7 @@ public static class Startup
 
     public static void UseSettingsModule(this IServiceProvider serviceProvider)
     {
-        Infrastructure.SettingsDbMigrator.MigrateDatabes(serviceProvider);
+        Infrastructure.SettingsDbMigrator.MigrateDatabase(serviceProvider);
         Infrastructure.SettingsDbSeeder.SeedSettingsData(serviceProvider);
     }
 

@@ -103,7 +103,7 @@ namespace SeldeLia.DevKit.Settings.Domain.ValueObjects.Email
             return new EmailSetting();
         }
 
-        public static EmailSetting Craete(IEncryptionService encryptionService,
+        public static EmailSetting Create(IEncryptionService encryptionService,
         bool enabled, EmailProvider emailProvider, string mailgunFromEmail,
         string mailgunFromName, string mailgunApiKey, string mailgunDomain,
         string sendGridFromEmail, string sendGridFromName, string sendGridApiKey,

@@ -128,7 +128,7 @@ public sealed class Setting : AggregateRoot
             }
         }
 
-        var email = EmailSetting.Craete(encryptionService, enabled, emailProvider, mailgunFromEmail, mailgunFromName, mailgunApiKey,
+        var email = EmailSetting.Create(encryptionService, enabled, emailProvider, mailgunFromEmail, mailgunFromName, mailgunApiKey,
             mailgunDomain, sendGridFromEmail, sendGridFromName, sendGridApiKey, selfHostedFromName,
             selfHostedSmtpServer, selfHostedSmtpPort, selfHostedSmtpUser, selfHostedSmtpPassword, selfHostedEnableSsl,
             resetPasswordSubject, resetPasswordTemplate, emailConfirmationSubject, emailConfirmationTemplate,
