@@ -6,7 +6,7 @@ namespace SeldeLia.DevKit.Settings.Services;
 
 public interface ISettingService
 {
-    Task<Result<SeldeLia.DevKit.Contracts.Dtos.Settings.GetSettingDto>> GetSetting(QueryOptions queryOptions = null);
+    Task<Result<GetSettingDto>> GetSetting(QueryOptions queryOptions = null);
     Task<Result<CommandResult>> UpdateIdentitySetting(UpdateIdentitySettingDto Input);
     Task<Result<CommandResult>> UpdateEmailSetting(UpdateEmailSettingDto Input);
     Task<Result<CommandResult>> UpdateMonitoringSetting(UpdateMonitoringSettingDto Input);

@@ -261,18 +261,18 @@ public sealed class Setting : AggregateRoot
     {
         var currentCultureName = culture.GetCurrentCultureName();
         var localization = Localizations.FirstOrDefault(l => l.Culture == currentCultureName);
-        var AIChatBot = AIChatBotSetting.Create(enableChatBotClient, showChatBotWidgetOnWebsite, showChatBotWidgetInUserPanel);
+        var aiChatBot = AIChatBotSetting.Create(enableChatBotClient, showChatBotWidgetOnWebsite, showChatBotWidgetInUserPanel);
 
         LocalizedSetting localizedSetting;
         if (localization != null)
         {
-            localizedSetting = LocalizedSetting.Create(localization.Identity, localization.Email, localization.Sms, localization.Payment, AIChatBot, currentCultureName);
+            localizedSetting = LocalizedSetting.Create(localization.Identity, localization.Email, localization.Sms, localization.Payment, aiChatBot, currentCultureName);
             Localizations.Remove(localization);
         }
         else
         {
             var defaultLocalization = GetLocalizedSetting(culture);
-            localizedSetting = LocalizedSetting.Create(defaultLocalization.Identity, defaultLocalization.Email, defaultLocalization.Sms, defaultLocalization.Payment, AIChatBot, currentCultureName);
+            localizedSetting = LocalizedSetting.Create(defaultLocalization.Identity, defaultLocalization.Email, defaultLocalization.Sms, defaultLocalization.Payment, aiChatBot, currentCultureName);
         }
 
         Localizations.Add(localizedSetting);

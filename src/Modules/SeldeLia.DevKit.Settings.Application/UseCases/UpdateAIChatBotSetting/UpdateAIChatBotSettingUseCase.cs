@@ -34,7 +34,6 @@ internal class UpdateAIChatBotSettingUseCase : BaseCommandHandler, IRequestHandl
         setting.UpdateAIChatBot(_culture, request.EnableChatBotClient, request.ShowChatBotWidgetOnWebsite, request.ShowChatBotWidgetInUserPanel);
         await _settingRepository.ConcurrencySafeUpdateAsync(setting, concurrencyStamp);
         await PublishDomainEventsAsync(setting.GetDomainEvents());
-        var settingId = setting.Id;
-        return CommandResult.Create(_localizer[SettingsResource.Settings_Updated], settingId);
+        return CommandResult.Create(_localizer[SettingsResource.Settings_Updated], setting.Id);
     }
 }

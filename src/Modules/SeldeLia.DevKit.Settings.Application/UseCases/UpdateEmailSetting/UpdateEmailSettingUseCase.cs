@@ -43,7 +43,6 @@ internal class UpdateEmailSettingUseCase : BaseCommandHandler, IRequestHandler<U
             request.SubscriptionAutoRenewalFailedSubject, request.SubscriptionAutoRenewalFailedTemplate);
         await _settingRepository.ConcurrencySafeUpdateAsync(setting, concurrencyStamp);
         await PublishDomainEventsAsync(setting.GetDomainEvents());
-        var settingId = setting.Id;
-        return CommandResult.Create(_localizer[SettingsResource.Settings_Updated], settingId);
+        return CommandResult.Create(_localizer[SettingsResource.Settings_Updated], setting.Id);
     }
 }
